@@ -315,6 +315,7 @@ public class MainMenuUi : MonoBehaviour
 
     public void PlayButtonSound()
     {
+        SoundManager.singleton.Play(SoundManager.Sounds.button);
     }
 
     public void SoundOnOffSfx()

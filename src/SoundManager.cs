@@ -52,10 +52,10 @@ public class SoundManager : MonoBehaviour {
 
         
         var soundData = soundDataList.Find(x => x.soundEnum == soundEnum);
-        // Any idle source is reused regardless of its soundEnum, and the soundEnum stored on it is
-        // not updated.
+        // Any idle source is reused regardless of its soundEnum, and takes the new sound's soundEnum.
         var source = audioSources.Find(x => !x.source.isPlaying);
         if (source != null) {
+            source.soundEnum = soundEnum;
             source.source.loop = loop;
             source.source.clip = soundData.audioClip;
             source.source.volume = soundData.volume;

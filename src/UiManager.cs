@@ -341,6 +341,7 @@ public class UiManager : MonoBehaviour
 
     public void PlayButtonSound()
     {
+        SoundManager.singleton.Play(SoundManager.Sounds.button);
     }
 
     public void ShowThankYouUi()
