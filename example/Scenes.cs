@@ -37,13 +37,9 @@ public static class Scenes
             ("lvlButtons", buttons),
             ("facebookUrl", "https://example.com/facebook"),
             ("twitterUrl", "https://example.com/twitter"),
-            ("websiteUrl", "https://example.com/"),
-            ("reviewUrl", "https://example.com/review"),
-            ("SoundGameObject", Add<Image>(Make("Sound", canvas))),
-            ("sfxGameObject", Add<Image>(Make("Sfx", canvas))),
-            ("bgmGameObject", Add<Image>(Make("Bgm", canvas))),
-            ("soundOn", new Sprite { name = "soundOn" }),
-            ("soundOff", new Sprite { name = "soundOff" }));
+            ("websiteUrl", "https://example.com/site"),
+            ("reviewUrl", "https://example.com/review"));
+        Set(menu, SoundImages(canvas));
         for (int i = 0; i < buttons.Length; i++)
         {
             int level = i + 1;
@@ -59,7 +55,7 @@ public static class Scenes
     {
         var mixer = BuildSound();
         var canvas = Make("Canvas").transform;
-        Add<UiManager>(Make("UiManager"),
+        var ui = Add<UiManager>(Make("UiManager"),
             ("skipLevelwithAd", Add<Button>(Make("SkipButton", canvas))),
             ("audioMixer", mixer),
             ("LevelNumber", Add<Text>(Make("LevelNumber", canvas))),
@@ -68,12 +64,8 @@ public static class Scenes
             ("mThankYouPanel", Make("ThankYouPanel", canvas, false)),
             ("reviewPanel", Make("ReviewPanel", canvas, false)),
             ("reviewUrl", "https://example.com/review"),
-            ("rateUsUrl", "https://example.com/rate"),
-            ("SoundGameObject", Add<Image>(Make("Sound", canvas))),
-            ("sfxGameObject", Add<Image>(Make("Sfx", canvas))),
-            ("bgmGameObject", Add<Image>(Make("Bgm", canvas))),
-            ("soundOn", new Sprite { name = "soundOn" }),
-            ("soundOff", new Sprite { name = "soundOff" }));
+            ("rateUsUrl", "https://example.com/rate"));
+        Set(ui, SoundImages(canvas));
         var levelManager = Add<LevelManager>(Make("LevelManager"));
         // Hints for levels 1, 2 and 2; each is an inactive button whose Index is its place in the array.
         var hints = new[] { 1, 2, 2 }.Select((level, i) =>
@@ -127,6 +119,18 @@ public static class Scenes
         return mixer;
     }
 
+    /// <summary>
+    /// The three sound Images and the two sprites with which both UIs show the sound settings.
+    /// </summary>
+    static (string, object)[] SoundImages(Transform canvas) => new (string, object)[]
+    {
+        ("SoundGameObject", Add<Image>(Make("Sound", canvas))),
+        ("sfxGameObject", Add<Image>(Make("Sfx", canvas))),
+        ("bgmGameObject", Add<Image>(Make("Bgm", canvas))),
+        ("soundOn", new Sprite { name = "soundOn" }),
+        ("soundOff", new Sprite { name = "soundOff" }),
+    };
+
     static GameObject Make(string name, Transform parent = null, bool active = true, string tag = "Untagged", float x = 0)
     {
         var gameObject = new GameObject(name) { tag = tag };
@@ -142,8 +146,13 @@ public static class Scenes
     static T Add<T>(GameObject gameObject, params (string field, object value)[] fields) where T : Component
     {
         var part = gameObject.AddComponent<T>();
-        foreach (var (field, value) in fields)
-            typeof(T).GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(part, value);
+        Set(part, fields);
         return part;
+    }
+
+    static void Set(Component part, params (string field, object value)[] fields)
+    {
+        foreach (var (field, value) in fields)
+            part.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(part, value);
     }
 }

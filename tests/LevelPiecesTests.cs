@@ -134,7 +134,8 @@ public class LevelPiecesTests
         Assert.Equal(0.55f, source.volume, 3);
         sounds.Stop(SoundManager.Sounds.win);
         sounds.Play(SoundManager.Sounds.jump);
-        Assert.Equal("jump", Assert.Single(sounds.audioSources).source.clip.name);
+        var reused = Assert.Single(sounds.audioSources).source;
+        Assert.Equal(("jump", 0.7f), (reused.clip.name, reused.volume));
         sounds.Stop(SoundManager.Sounds.jump);
         Assert.False(source.isPlaying);
         Play.Run(1);
