@@ -80,8 +80,9 @@ public static class Scenes
 
         var player = Make("Player", tag: "Player");
         Add<CharacterControl>(player, ("speed", 5f));
-        Add<DisapearOnHit>(player);
         Add<Collider2D>(player);
+        // The player's feet are tagged "DestroyPlatform": their landing makes a vanishing platform go.
+        Add<Collider2D>(Make("Feet", player.transform, tag: "DestroyPlatform"));
         var portalA = Make("PortalA", x: 10);
         var portalB = Make("PortalB", x: 30);
         Add<CircleCollider2D>(portalA);
@@ -97,7 +98,7 @@ public static class Scenes
             ("objectToShoot", bullet), ("speeds", 10f), ("intervalPeriod", 1f), ("BulletDirection", DirectionData.Direction.Left));
         Add<Collider2D>(Make("Platform", tag: "Platform", x: -5));
         Add<MovingPlatform>(Make("MovingPlatform", x: 40), ("limit", 4f), ("secondsForOneLength", 2f));
-        var vanishing = Make("VanishingPlatform", tag: "DestroyPlatform", x: 50);
+        var vanishing = Make("VanishingPlatform", tag: "Platform", x: 50);
         Add<Collider2D>(vanishing);
         Add<DisapearOnHit>(vanishing, ("m_TimeOut", 1.5f));
         Add<PoolingDestroyer>(Make("PooledObject"), ("timer", 2f));

@@ -22,9 +22,7 @@ public class DisapearOnHit : MonoBehaviour
     private void OnCollisionEnter2D(Collision2D other) {
         print("ENTERED");
         if(other.collider.CompareTag("DestroyPlatform")){
-            // The colliding object must itself carry DisapearOnHit, or GetComponent returns null
-            // here.
-            other.collider.gameObject.GetComponent<DisapearOnHit>().DestroyTheObject();
+            DestroyTheObject();
         }
     }
 }

@@ -46,12 +46,12 @@ public class LevelPiecesTests
     }
 
     [Fact]
-    public void AVanishingPlatformGoesItsOwnTimeOutAfterTheDisapearOnHitCarrierLandsOnIt()
+    public void AVanishingPlatformGoesItsTimeOutAfterSomethingTaggedDestroyPlatformLandsOnIt()
     {
         Play.Open(1);
-        var player = GameObject.Find("Player");
-        player.SendMessage("OnCollisionEnter2D", new Collision2D(Play.Find<Collider2D>("Platform")));
-        player.SendMessage("OnCollisionEnter2D", new Collision2D(Play.Find<Collider2D>("VanishingPlatform")));
+        var platform = GameObject.Find("VanishingPlatform");
+        platform.SendMessage("OnCollisionEnter2D", new Collision2D(Play.Find<Collider2D>("Player")));
+        platform.SendMessage("OnCollisionEnter2D", new Collision2D(Play.Find<Collider2D>("Feet")));
         Play.Run(5);
         Assert.True(Play.Shown("VanishingPlatform"));
         Play.Run(1);
