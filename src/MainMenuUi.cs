@@ -162,8 +162,7 @@ public class MainMenuUi : MonoBehaviour
     /// </summary>
     public void SoundOnOff()
     {
-        int tempVal = PlayerPrefs.GetInt("sound");
-        if (tempVal == 1)
+        if (PlayerPrefs.GetInt("sound") == 1)
         {
             PlayerPrefs.SetInt("sound", 0);
         }

@@ -22,7 +22,7 @@ public class ShooterEnemy : MonoBehaviour
     }
 
     void Shoot() {
-        GameObject newGameObject = Instantiate(objectToShoot, transform.position, Quaternion.identity) as GameObject;
+        GameObject newGameObject = Instantiate(objectToShoot, transform.position, Quaternion.identity);
         // Bullets become children of the enemy, so they are destroyed along with it.
         newGameObject.transform.SetParent(this.transform);
         newGameObject.GetComponent<BulletScript>().speed = speeds;
